@@ -127,7 +127,7 @@ namespace UnityEngine
         public void Invoke(string methodName, float time)
         {
             MethodInfo method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            Engine.routines.Add(new Engine.Routine { owner = this, wake = Engine.clock + time, call = () => method.Invoke(this, null) });
+            Engine.routines.Add(new Engine.Routine { owner = this, wake = Engine.clock + time, call = () => method.Invoke(this, BindingFlags.DoNotWrapExceptions, null, null, null) });
         }
 
         internal override Component CloneFor(GameObject owner)
@@ -281,6 +281,9 @@ namespace UnityEngine
 
         public static IEnumerable<GameObject> Objects => objects;
 
+        /// <summary>The object of that name in the scene, an active one first.</summary>
+        public static GameObject Find(string name) => objects.Where(o => o.name == name).OrderBy(o => !o.activeInHierarchy).FirstOrDefault();
+
         public static void Register(string scene, Action build) { builders[scene] = build; }
 
         /// <summary>Ends the scene now, builds the named one and wakes its scripts.</summary>
@@ -363,7 +366,7 @@ namespace UnityEngine
         static void Send(MonoBehaviour script, string message, params object[] args)
         {
             MethodInfo method = script.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            if (method != null && script.gameObject.activeInHierarchy) method.Invoke(script, method.GetParameters().Length == 0 ? null : args);
+            if (method != null && script.gameObject.activeInHierarchy) method.Invoke(script, BindingFlags.DoNotWrapExceptions, null, method.GetParameters().Length == 0 ? null : args, null);
         }
     }
 }
