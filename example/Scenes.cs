@@ -142,11 +142,13 @@ public static class Scenes
         miniCamera.gameObject.AddComponent<Camera>();
         miniCamera.objectToFollow = miniCamera.player = playerObject;
         miniCamera.rim = new GameObject("Rim");
+        miniCamera.rim.transform.position = new Vector3(-1.5f, 10, 0);
         player.miniCamera = miniCamera.gameObject;
         MiniCamTrigger trigger = Add<MiniCamTrigger>("MiniCamTrigger");
         trigger.gameObject.AddComponent<Collider>();
         trigger.miniCamera = miniCamera.gameObject;
         trigger.outdoorRim = new GameObject("Outdoor Rim");
+        trigger.outdoorRim.transform.position = new Vector3(-1.5f, 10, 150);
         CameraController shootingCamera = Add<CameraController>("Shooting Camera");
         shootingCamera.gameObject.AddComponent<Camera>();
         shootingCamera.ball = ball;

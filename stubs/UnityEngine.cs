@@ -294,7 +294,7 @@ namespace UnityEngine
             activeScene = scene;
             pendingScene = null;
             if (builders.TryGetValue(scene, out Action build)) build();
-            Awaken();
+            Frame(false);
         }
 
         public static void Run(float seconds)
@@ -335,7 +335,8 @@ namespace UnityEngine
                 }
         }
 
-        static void Frame()
+        /// <summary>A frame's scripts wake and start first; a newly loaded scene does only that before input comes.</summary>
+        static void Frame(bool update = true)
         {
             Awaken();
             foreach (MonoBehaviour script in Scripts().Where(s => !s.started))
@@ -343,6 +344,7 @@ namespace UnityEngine
                 script.started = true;
                 Send(script, "Start");
             }
+            if (!update) return;
             foreach (string message in new[] { "FixedUpdate", "Update" })
                 foreach (MonoBehaviour script in Scripts().Where(s => s.started)) Send(script, message);
             clock += Time.deltaTime;
