@@ -122,12 +122,12 @@ namespace UnityEngine
     {
         internal bool awoken, started;
 
-        public void StartCoroutine(IEnumerator routine) { Engine.Step(new Engine.Routine { owner = this, body = routine }); }
+        public void StartCoroutine(IEnumerator routine) { Engine.Step(new Engine.Routine { body = routine }); }
 
         public void Invoke(string methodName, float time)
         {
             MethodInfo method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            Engine.routines.Add(new Engine.Routine { owner = this, wake = Engine.clock + time, call = () => method.Invoke(this, BindingFlags.DoNotWrapExceptions, null, null, null) });
+            Engine.routines.Add(new Engine.Routine { wake = Engine.clock + time, call = () => method.Invoke(this, BindingFlags.DoNotWrapExceptions, null, null, null) });
         }
 
         internal override Component CloneFor(GameObject owner)
@@ -273,7 +273,6 @@ namespace UnityEngine
 
         internal class Routine
         {
-            public MonoBehaviour owner;
             public IEnumerator body;
             public Action call;
             public double wake;
