@@ -301,12 +301,8 @@ namespace UnityEngine
             for (int frames = (int)Math.Round(seconds / FrameLength); frames > 0; frames--) Frame();
         }
 
-        public static void PressKey(KeyCode key)
-        {
-            keyDown = key;
-            Frame();
-            keyDown = null;
-        }
+        /// <summary>The key is down during the next frame.</summary>
+        public static void PressKey(KeyCode key) { keyDown = key; }
 
         /// <summary>The physics engine's part: the other collider enters the object's trigger.</summary>
         public static void Touch(GameObject trigger, Collider other)
@@ -354,6 +350,7 @@ namespace UnityEngine
                 else Step(routine);
             }
             foreach (MonoBehaviour script in Scripts().Where(s => s.started)) Send(script, "LateUpdate");
+            keyDown = null;
             if (pendingScene != null) Load(pendingScene);
         }
 
