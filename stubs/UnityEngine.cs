@@ -323,7 +323,7 @@ namespace UnityEngine
         static void Awaken()
         {
             for (List<MonoBehaviour> waking; (waking = Scripts().Where(s => !s.awoken).ToList()).Count > 0;)
-                foreach (MonoBehaviour script in waking)
+                foreach (MonoBehaviour script in waking.Where(s => s.gameObject.activeInHierarchy))
                 {
                     script.awoken = true;
                     Send(script, "Awake");
@@ -334,7 +334,7 @@ namespace UnityEngine
         static void Frame(bool update = true)
         {
             Awaken();
-            foreach (MonoBehaviour script in Scripts().Where(s => !s.started))
+            foreach (MonoBehaviour script in Scripts().Where(s => !s.started && s.gameObject.activeInHierarchy))
             {
                 script.started = true;
                 Send(script, "Start");
