@@ -267,6 +267,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Routine> routines = new List<Routine>();
         private static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
+        private static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
         internal static double clock;
         internal static string activeScene = "", pendingScene;
         internal static KeyCode? keyDown;
@@ -293,7 +294,7 @@ namespace UnityEngine
             activeScene = scene;
             pendingScene = null;
             if (builders.TryGetValue(scene, out Action build)) build();
-            Frame(false);
+            WakeAndStart();
         }
 
         public static void Run(float seconds)
@@ -320,7 +321,8 @@ namespace UnityEngine
 
         static List<MonoBehaviour> Scripts() => objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
 
-        static void Awaken()
+        /// <summary>Done first in every frame, and by a newly loaded scene before input comes.</summary>
+        static void WakeAndStart()
         {
             for (List<MonoBehaviour> waking; (waking = Scripts().Where(s => !s.awoken).ToList()).Count > 0;)
                 foreach (MonoBehaviour script in waking.Where(s => s.gameObject.activeInHierarchy))
@@ -328,18 +330,16 @@ namespace UnityEngine
                     script.awoken = true;
                     Send(script, "Awake");
                 }
-        }
-
-        /// <summary>A frame's scripts wake and start first; a newly loaded scene does only that before input comes.</summary>
-        static void Frame(bool update = true)
-        {
-            Awaken();
             foreach (MonoBehaviour script in Scripts().Where(s => !s.started && s.gameObject.activeInHierarchy))
             {
                 script.started = true;
                 Send(script, "Start");
             }
-            if (!update) return;
+        }
+
+        static void Frame()
+        {
+            WakeAndStart();
             foreach (string message in new[] { "FixedUpdate", "Update" })
                 foreach (MonoBehaviour script in Scripts().Where(s => s.started)) Send(script, message);
             clock += Time.deltaTime;
@@ -363,7 +363,9 @@ namespace UnityEngine
 
         static void Send(MonoBehaviour script, string message, params object[] args)
         {
-            MethodInfo method = script.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            (Type, string) key = (script.GetType(), message);
+            if (!messages.TryGetValue(key, out MethodInfo method))
+                messages[key] = method = key.Item1.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             if (method != null && script.gameObject.activeInHierarchy) method.Invoke(script, BindingFlags.DoNotWrapExceptions, null, method.GetParameters().Length == 0 ? null : args, null);
         }
     }
