@@ -48,7 +48,7 @@ public static class Host
 
     static string Wait(string seconds)
     {
-        if (!float.TryParse(seconds, NumberStyles.Float, CultureInfo.InvariantCulture, out float s)) return "wait takes seconds: " + seconds + "\n";
+        if (!Number(seconds, out float s)) return "wait takes seconds: " + seconds + "\n";
         Engine.Run(s);
         return "";
     }
@@ -57,9 +57,8 @@ public static class Host
     {
         Button button = Engine.Find(name)?.GetComponent<Button>();
         if (button == null) return "no button: " + name + "\n";
-        bool pressed = Engine.Click(button);
-        Engine.Run(Engine.FrameLength);
-        return pressed ? "" : name + " can't be pressed\n";
+        bool pressed = false;
+        return Frame(() => pressed = Engine.Click(button)) + (pressed ? "" : name + " can't be pressed\n");
     }
 
     static string Touch(string[] names)
@@ -74,10 +73,11 @@ public static class Host
     {
         GameObject player = Engine.Find("Player");
         float x = 0, z = 0;
-        if (player == null || xz.Length != 2 || !float.TryParse(xz[0], NumberStyles.Float, CultureInfo.InvariantCulture, out x)
-            || !float.TryParse(xz[1], NumberStyles.Float, CultureInfo.InvariantCulture, out z)) return "move takes X Z, in a court\n";
+        if (player == null || xz.Length != 2 || !Number(xz[0], out x) || !Number(xz[1], out z)) return "move takes X Z, in a court\n";
         return Frame(() => player.transform.position = new Vector3(x, player.transform.position.y, z));
     }
+
+    static bool Number(string text, out float number) => float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out number);
 
     // What happens on a touch of the screen or a key takes one frame
     static string Frame(Action action)
