@@ -19,7 +19,8 @@ public class CourtTests : GameTest
         Assert.Equal(force * Engine.FrameLength, Find<Rigidbody>("Ball").velocity.magnitude, 3);
         Do("touch ScoreArea Ball", "wait 6.2");
         Assert.Equal(new Vector3(-34.17f, 8.33f, 0).ToString(), Position("Player").ToString());
-        for (int i = 0; i < 4; i++) Shot(false);
+        for (int i = 0; i < 3; i++) Shot(false);
+        Do("wait 2", "click Shoot", "touch BallCollider Ball", "wait 6.2");
         string cleared = Do("show");
         Assert.Contains("UIFinishLevelText: LEVEL CLEARED", cleared);
         Assert.Contains("UIFinishResult: 1/5", cleared);

@@ -12,7 +12,7 @@ public class PlayerColliderWithBasketBall : MonoBehaviour {
 
     }
     private void OnTriggerEnter(Collider other) {
-        if (other.tag == "BasketBall") {
+        if (other.tag == "BasketBall" && player.GetComponent<Player>().gameController.shootNumLeft > 0) {
             player.GetComponent<Player>().holdingBall = true;
             player.GetComponent<Player>().ResetWhenPickingBall();
         }
