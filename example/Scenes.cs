@@ -130,6 +130,7 @@ public static class Scenes
         player.fpc = playerObject.AddComponent<FirstPersonController>();
         GameObject playerCamera = player.playerCamera = Child(new GameObject("Player Camera"), playerObject);
         playerCamera.transform.position = playerObject.transform.position + new Vector3(0, 1.6f, 0);
+        playerCamera.transform.rotation = playerObject.transform.rotation;
 
         GameObject ball = player.ball = new GameObject("Ball") { tag = "BasketBall" };
         ball.AddComponent<Rigidbody>();

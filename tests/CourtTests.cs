@@ -17,6 +17,7 @@ public class CourtTests : GameTest
         string shot = Do("click Shoot", "show");
         Assert.Contains("UICountDownText: 06", shot);
         Assert.Equal(force * Engine.FrameLength, Find<Rigidbody>("Ball").velocity.magnitude, 3);
+        Assert.Equal(force * Engine.FrameLength, Find<Rigidbody>("Ball").velocity.x, 3);
         Do("touch ScoreArea Ball", "wait 6.2");
         Assert.Equal(new Vector3(-34.17f, 8.33f, 0).ToString(), Position("Player").ToString());
         for (int i = 0; i < 3; i++) Shot(false);
