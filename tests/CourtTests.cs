@@ -112,6 +112,7 @@ public class CourtTests : GameTest
         Transform camera = Engine.Find("Player Camera").transform;
         Assert.Equal((camera.position + camera.forward * 2).ToString(), Position("Ball").ToString());
         Assert.True(Find<Rigidbody>("Ball").isKinematic);
+        Assert.Equal(new Vector3(-34.17f, 8.33f, 0).ToString(), Position("Player").ToString());
         Assert.Contains("Pause can't", Do("click Pause"));
         Assert.Contains("UIShootNum: 1", Do("click Shoot", "show"));
         Do("wait 2", "click Shoot", "touch ScoreArea Ball");

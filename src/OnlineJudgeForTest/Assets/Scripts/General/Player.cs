@@ -155,6 +155,9 @@ public class Player : MonoBehaviour {
     }
 
     public void ResetWhenPickingBall() {
+        if (currentLevel != "Free Shot") {
+            this.gameObject.transform.position = (Vector3)currentLevelPositions[shootNum];
+        }
         ReStart();
     }
 
