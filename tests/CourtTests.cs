@@ -48,7 +48,7 @@ public class CourtTests : GameTest
     {
         PlayerPrefManager.SetBestScoreAroundTheWorld("Around The World", 20);
         Engine.Load("Around The World");
-        Shot(false);
+        Do("wait 2", "click Shoot", "click Pause", "click Resume", "click Shoot", "wait 6.2");
         Assert.Equal(new Vector3(-5.7f, 8.33f, 23.5f).ToString(), Position("Player").ToString());
         Shot(true);
         Assert.Equal(new Vector3(-13.5f, 8.33f, 23.5f).ToString(), Position("Player").ToString());
@@ -73,7 +73,9 @@ public class CourtTests : GameTest
         string paused = Do("wait 3", "show");
         Assert.Contains("[Resume]", paused);
         Assert.Contains("UICountDownText: 05", paused);
-        Assert.Contains("UICountDownText: 04", Do("click Resume", "wait 1", "show"));
+        string resumed = Do("click Resume", "click Shoot", "wait 1", "show");
+        Assert.Contains("UICountDownText: 04", resumed);
+        Assert.Contains("UIShootNum: 1", resumed);
         Assert.Contains("[Resume]", Do("key Escape", "wait 9", "show"));
         Assert.DoesNotContain("[Resume]", Do("key Escape", "show"));
         Do("click Pause", "click Restart", "wait 0.1");

@@ -365,7 +365,7 @@ public class GameController : MonoBehaviour
     {
         foreach (GameObject g in pauseObjects) {
             g.SetActive (false);
-            player.canShoot = true;
+            player.canShoot = player.holdingBall;
         }
     }
 

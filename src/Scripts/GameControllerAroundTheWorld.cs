@@ -242,7 +242,7 @@ public class GameControllerAroundTheWorld : MonoBehaviour
     {
         foreach (GameObject g in pauseObjects) {
             g.SetActive (false);
-            player.canShoot = true;
+            player.canShoot = player.holdingBall;
         }
     }
 
