@@ -118,7 +118,6 @@ public class PlayerAroundTheWorld : MonoBehaviour {
         UIFinishResult.text = string.Empty;
         miniCamera.GetComponent<MiniCamFollow>().ResetMiniCamera();
 
-        currentLevelPositions = new ArrayList();
         currentLevelPositions = gameController.AroundTheWorldPositionSets;
 
         //initial set the position, then set the conform player camera offset.
@@ -298,7 +297,7 @@ public class PlayerAroundTheWorld : MonoBehaviour {
                 StartCoroutine(Fail());
             }
             else {
-                this.gameObject.transform.position = (Vector3)currentLevelPositions[(int.Parse(score.ToString()))];
+                this.gameObject.transform.position = (Vector3)currentLevelPositions[(int)score];
                 //rotate the character back to 0 degree on both x(up and down) and y(left and right) on rotating camera
                 fpc.m_MouseLook.m_CharacterTargetRot = Quaternion.Euler(0.0f, 160 - (score * degreeDifferentEveryShoot), 0.0f);
                 fpc.m_MouseLook.m_CameraTargetRot = Quaternion.Euler(0.0f, 0.0f, 0.0f);//rotate the camera along x,y,z axis(rotateX,Y,Z)                                                                      

@@ -119,7 +119,6 @@ public class Player : MonoBehaviour {
         miniCamera.GetComponent<MiniCamFollow>().ResetMiniCamera();
         if (currentLevel != "Free Shot") {
             string str = Regex.Match(SceneManager.GetActiveScene().name, @"\d+").Value; //get the number scenename
-            currentLevelPositions = new ArrayList();
             currentLevelPositions = (ArrayList)gameController.LevelPositionSets[int.Parse(str) - 1];
 
             //initial set the position, then set the conform player camera offset.
