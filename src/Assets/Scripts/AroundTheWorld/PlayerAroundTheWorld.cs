@@ -112,7 +112,7 @@ public class PlayerAroundTheWorld : MonoBehaviour {
         noCheckingforTimer = false;
         ballThrowingForce = ballThrowingForcebase;
         ball.GetComponent<Rigidbody>().isKinematic = true;
-        ball.GetComponent<Rigidbody>().angularVelocity = new Vector3(0.0f, 0.0f, 0.0f);
+        ball.GetComponent<Rigidbody>().angularVelocity = Vector3.zero;
         scoreArea.ResetHitfirstScoreArea();
         UIFinishLevelText.text = string.Empty;
         UIFinishResult.text = string.Empty;
@@ -138,7 +138,7 @@ public class PlayerAroundTheWorld : MonoBehaviour {
         noCheckingforTimer = false;
         ballThrowingForce = ballThrowingForcebase;
         ball.GetComponent<Rigidbody>().isKinematic = true;
-        ball.GetComponent<Rigidbody>().angularVelocity = new Vector3(0.0f, 0.0f, 0.0f);
+        ball.GetComponent<Rigidbody>().angularVelocity = Vector3.zero;
         scoreArea.ResetHitfirstScoreArea();
         UIFinishLevelText.text = string.Empty;
         UIFinishResult.text = string.Empty;
@@ -229,12 +229,12 @@ public class PlayerAroundTheWorld : MonoBehaviour {
         if (this.gameObject.transform.position.y > 8.53f) {
             this.gameObject.transform.position = new Vector3(this.gameObject.transform.position.x, 8.33f, this.gameObject.transform.position.z);
             ball.transform.position = playerCamera.transform.position + playerCamera.transform.forward * ballDistance;
-            ball.GetComponent<Rigidbody>().angularVelocity = new Vector3(0.0f, 0.0f, 0.0f);
+            ball.GetComponent<Rigidbody>().angularVelocity = Vector3.zero;
         }
         if (holdingBall == true) {
             ball.transform.position = playerCamera.transform.position + playerCamera.transform.forward * ballDistance;
             playerCameraLatestLook = playerCamera.transform.forward;
-            ball.GetComponent<Rigidbody>().angularVelocity = new Vector3(0.0f, 0.0f, 0.0f);
+            ball.GetComponent<Rigidbody>().angularVelocity = Vector3.zero;
             UICountDownText.text = string.Empty;
             shootingCamera.GetComponent<CameraController>().resetOffset();
             shootingCamera.SetActive(false);
@@ -300,7 +300,7 @@ public class PlayerAroundTheWorld : MonoBehaviour {
                 this.gameObject.transform.position = (Vector3)currentLevelPositions[(int)score];
                 //rotate the character back to 0 degree on both x(up and down) and y(left and right) on rotating camera
                 fpc.m_MouseLook.m_CharacterTargetRot = Quaternion.Euler(0.0f, 160 - (score * degreeDifferentEveryShoot), 0.0f);
-                fpc.m_MouseLook.m_CameraTargetRot = Quaternion.Euler(0.0f, 0.0f, 0.0f);//rotate the camera along x,y,z axis(rotateX,Y,Z)                                                                      
+                fpc.m_MouseLook.m_CameraTargetRot = Quaternion.identity;//rotate the camera along x,y,z axis(rotateX,Y,Z)                                                                      
                 ReStart();
             }
         }

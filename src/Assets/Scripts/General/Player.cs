@@ -112,7 +112,7 @@ public class Player : MonoBehaviour {
         noCheckingforTimer = false;
         ballThrowingForce = ballThrowingForcebase;
         ball.GetComponent<Rigidbody>().isKinematic = true;
-        ball.GetComponent<Rigidbody>().angularVelocity = new Vector3(0.0f, 0.0f, 0.0f);
+        ball.GetComponent<Rigidbody>().angularVelocity = Vector3.zero;
         scoreArea.ResetHitfirstScoreArea();
         UIFinishLevelText.text = string.Empty;
         UIFinishResult.text = string.Empty;
@@ -143,7 +143,7 @@ public class Player : MonoBehaviour {
         noCheckingforTimer = false;
         ballThrowingForce = ballThrowingForcebase;
         ball.GetComponent<Rigidbody>().isKinematic = true;
-        ball.GetComponent<Rigidbody>().angularVelocity = new Vector3(0.0f, 0.0f, 0.0f);
+        ball.GetComponent<Rigidbody>().angularVelocity = Vector3.zero;
         scoreArea.ResetHitfirstScoreArea();
         UIFinishLevelText.text = string.Empty;
         UIFinishResult.text = string.Empty;
@@ -232,12 +232,12 @@ public class Player : MonoBehaviour {
         if (this.gameObject.transform.position.y > 8.53f) {
             this.gameObject.transform.position = new Vector3(this.gameObject.transform.position.x, 8.33f, this.gameObject.transform.position.z);
             ball.transform.position = playerCamera.transform.position + playerCamera.transform.forward * ballDistance;
-            ball.GetComponent<Rigidbody>().angularVelocity = new Vector3(0.0f, 0.0f, 0.0f);
+            ball.GetComponent<Rigidbody>().angularVelocity = Vector3.zero;
         }
         if (holdingBall == true) {
             ball.transform.position = playerCamera.transform.position + playerCamera.transform.forward * ballDistance;
             playerCameraLatestLook = playerCamera.transform.forward;
-            ball.GetComponent<Rigidbody>().angularVelocity = new Vector3(0.0f, 0.0f, 0.0f);
+            ball.GetComponent<Rigidbody>().angularVelocity = Vector3.zero;
             UICountDownText.text = string.Empty;
             shootingCamera.GetComponent<CameraController>().resetOffset();
             shootingCamera.SetActive(false);
@@ -314,7 +314,7 @@ public class Player : MonoBehaviour {
                 }
                 //rotate the character back to 0 degree on both x(up and down) and y(left and right) on rotating camera
                 fpc.m_MouseLook.m_CharacterTargetRot = Quaternion.Euler(0.0f, 90.0f, 0.0f);
-                fpc.m_MouseLook.m_CameraTargetRot = Quaternion.Euler(0.0f, 0.0f, 0.0f);//rotate the camera along x,y,z axis(rotateX,Y,Z)                                                                      
+                fpc.m_MouseLook.m_CameraTargetRot = Quaternion.identity;//rotate the camera along x,y,z axis(rotateX,Y,Z)                                                                      
                 ReStart();
             }
         }
