@@ -248,12 +248,12 @@ public class MainMenuManager : MonoBehaviour {
     public void loadLevel(string levelToLoad)
     {
         DestoryAd ();
-        StartCoroutine (LoadLevelInOneSecond (levelToLoad));
+        StartCoroutine (LoadLevelAfterDelay (levelToLoad));
     }
 
 
     // wait a little while to load the next scene asynchronously
-    IEnumerator LoadLevelInOneSecond(string levelToLoad)
+    IEnumerator LoadLevelAfterDelay(string levelToLoad)
     {
         yield return new WaitForSeconds(0.3f);
         SceneManager.LoadScene(levelToLoad);
@@ -262,11 +262,11 @@ public class MainMenuManager : MonoBehaviour {
     // wait abit before executing method
     public void ShowMenuSlowly(string name)
     {
-        StartCoroutine (ShowMenuInOneSecond (name));
+        StartCoroutine (ShowMenuAfterDelay (name));
     }
 
 
-    IEnumerator ShowMenuInOneSecond(string name)
+    IEnumerator ShowMenuAfterDelay(string name)
     {
         yield return new WaitForSeconds(0.3f);
         ShowMenu (name);

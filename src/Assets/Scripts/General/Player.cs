@@ -118,8 +118,8 @@ public class Player : MonoBehaviour {
         UIFinishResult.text = string.Empty;
         miniCamera.GetComponent<MiniCamFollow>().ResetMiniCamera();
         if (currentLevel != "Free Shot") {
-            string str = Regex.Match(SceneManager.GetActiveScene().name, @"\d+").Value; //get the number scenename
-            currentLevelPositions = (ArrayList)gameController.LevelPositionSets[int.Parse(str) - 1];
+            string levelNumber = Regex.Match(SceneManager.GetActiveScene().name, @"\d+").Value; //get the number scenename
+            currentLevelPositions = (ArrayList)gameController.LevelPositionSets[int.Parse(levelNumber) - 1];
 
             //initial set the position, then set the conform player camera offset.
             this.gameObject.transform.position = (Vector3)currentLevelPositions[0];
